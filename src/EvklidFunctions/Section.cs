@@ -4,7 +4,7 @@ namespace EvklidFunctions
 {
     public class Section : Line
     {
-        public Vector start, end;
+        readonly Vector start, end;
 
         public Section(Vector start, Vector end) : base(start, end)
         {
