@@ -69,7 +69,8 @@ public class UpdateScriptSupport
         {
             Vector3 start = lineRenderer.GetPosition(i - 1), end = lineRenderer.GetPosition(i);
             Vector along = new Vector(end.x - start.x, end.y - start.y), toPoint = new Vector(point.x - start.x, point.y - start.y);
-            double part = Math.Clamp((along.x * toPoint.x + along.y * toPoint.y) / DrawerEvklid.GetRadius(new Vector(0, 0), along), 0, 1);
+            double size = DrawerEvklid.GetRadius(new Vector(0, 0), along);
+            double part = size > 0 ? Math.Clamp((along.x * toPoint.x + along.y * toPoint.y) / size, 0, 1) : 0;
 
             nearest = Math.Min(nearest, Math.Sqrt(DrawerEvklid.GetRadius(new Vector(part * along.x, part * along.y), toPoint)));
         }

@@ -65,6 +65,13 @@ public class ModeTests
     }
 
     [Fact]
+    public void AClickPicksASectionWithBothEndsAtOnePoint()
+    {
+        Draw("SectionMode", A, A);
+        Assert.Single(Draw("PerpendicularMode", new Vector(-3, 4.1), P));
+    }
+
+    [Fact]
     public void MiddlePerpendicularModeIsAtEqualDistanceFromBothEnds()
     {
         LineRenderer fromPoints = Draw("MiddlePerpendicularMode", A, B).Single();
