@@ -21,35 +21,31 @@ internal class BisectorMode : DrawMode
                 return;
             }
 
-            Line mainLibYanregGpt = line1;
+            Circle circle = DrawerLobachevskiy.GetCircleFromLine(parameters[1][0], parameters[1][1]);
+            Vector[] intersections = Intersector.Intersect(line1, circle);
 
-            Circle shmircle = DrawerLobachevskiy.GetCircleFromLine(parameters[1][0], parameters[1][1]);
-            Vector[] mainLibGptYandex = Intersector.Intersect(mainLibYanregGpt, shmircle);
-
-            if (mainLibGptYandex.Length == 0)
+            if (intersections.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
 
-            intersection = mainLibGptYandex[0];
+            intersection = intersections[0];
 
-            line2 = shmircle.GetTangentLines(intersection)[0];
+            line2 = circle.GetTangentLines(intersection)[0];
         }
         else if (DrawerLobachevskiy.IsVertical(parameters[1][0], parameters[1][1]))
         {
-            Line mainLibYanregGpt = line2;
+            Circle circle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
+            Vector[] intersections = Intersector.Intersect(circle, line2);
 
-            Circle shmircle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
-            Vector[] mainLibGptYandex = Intersector.Intersect(shmircle, mainLibYanregGpt);
-
-            if (mainLibGptYandex.Length == 0)
+            if (intersections.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
 
-            intersection = mainLibGptYandex[0];
+            intersection = intersections[0];
 
-            line1 = shmircle.GetTangentLines(intersection)[0];
+            line1 = circle.GetTangentLines(intersection)[0];
         }
         else
         {
@@ -106,35 +102,31 @@ internal class BisectorMode : DrawMode
                 return;
             }
 
-            Line mainLibYanregGpt = line1;
+            Circle circle = DrawerLobachevskiy.GetCircleFromLine(parameters[1][0], parameters[1][1]);
+            Vector[] intersections = Intersector.Intersect(line1, circle);
 
-            Circle shmircle = DrawerLobachevskiy.GetCircleFromLine(parameters[1][0], parameters[1][1]);
-            Vector[] mainLibGptYandex = Intersector.Intersect(mainLibYanregGpt, shmircle);
-
-            if (mainLibGptYandex.Length == 0)
+            if (intersections.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
 
-            intersection = mainLibGptYandex[0];
+            intersection = intersections[0];
 
-            line2 = shmircle.GetTangentLines(intersection)[0];
+            line2 = circle.GetTangentLines(intersection)[0];
         }
         else if (DrawerLobachevskiy.IsVertical(parameters[1][0], parameters[1][1]))
         {
-            Line mainLibYanregGpt = line2;
+            Circle circle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
+            Vector[] intersections = Intersector.Intersect(circle, line2);
 
-            Circle shmircle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
-            Vector[] mainLibGptYandex = Intersector.Intersect(shmircle, mainLibYanregGpt);
-
-            if (mainLibGptYandex.Length == 0)
+            if (intersections.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
 
-            intersection = mainLibGptYandex[0];
+            intersection = intersections[0];
 
-            line1 = shmircle.GetTangentLines(intersection)[0];
+            line1 = circle.GetTangentLines(intersection)[0];
         }
         else
         {
