@@ -16,10 +16,10 @@ public class PerpendicularMode : DrawMode
 
         Circle circle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
 
-        double xshka = parameters[1][0].x;
-        double yshka = parameters[1][0].y;
+        double x = parameters[1][0].x;
+        double y = parameters[1][0].y;
 
-        if ((DrawerLobachevskiy.IsVertical(parameters[0][0], parameters[0][1]) || (xshka - circle.x) * (xshka - circle.x) + (yshka - circle.y) * (yshka - circle.y) - circle.r * circle.r < 0) ^ circle.flag)
+        if ((DrawerLobachevskiy.IsVertical(parameters[0][0], parameters[0][1]) || (x - circle.x) * (x - circle.x) + (y - circle.y) * (y - circle.y) - circle.r * circle.r < 0) ^ circle.flag)
         {
             (parameters[2][1], parameters[2][0]) = (parameters[2][0], parameters[2][1]);
         }
