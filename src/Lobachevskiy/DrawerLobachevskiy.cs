@@ -20,7 +20,7 @@ public static class DrawerLobachevskiy
 
     public static bool IsVertical(Vector a, Vector b)
     {
-        return Math.Abs((a.x - b.x) / Math.Max(a.y, b.y)) < 0.00001;
+        return IsSmall((a.x - b.x) / Math.Max(a.y, b.y));
     }
 
     public static bool IsSmall(Vector a)
@@ -34,9 +34,9 @@ public static class DrawerLobachevskiy
 
         point1 -= center;
 
-        double a = (double)Math.Sqrt((point1).x * (point1).x + (point1).y * (point1).y);
+        double radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
 
-        return center - new Vector(a, 0);
+        return center - new Vector(radius, 0);
     }
 
     public static Vector GetNewPointOnLine(Vector point1, Vector point2)
@@ -58,9 +58,9 @@ public static class DrawerLobachevskiy
 
         point1 -= center;
 
-        double a = (double)Math.Sqrt((point1).x * (point1).x + (point1).y * (point1).y);
+        double radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
 
-        return center + new Vector(a, 0);
+        return center + new Vector(radius, 0);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public static class DrawerLobachevskiy
     /// </summary>
     public static Vector GetEvklidCenterOfCircle(Vector center, Vector point)
     {
-        return new Vector(center.x, (2 * point.x * (point.x - center.x) + center.y * center.y + point.y * point.y + center.x * center.x - point.x * point.x) / (2 * (point).y));
+        return new Vector(center.x, (2 * point.x * (point.x - center.x) + center.y * center.y + point.y * point.y + center.x * center.x - point.x * point.x) / (2 * point.y));
     }
 
     /// <summary>
